@@ -92,16 +92,16 @@ public static class Program
 	/// <summary>What the screen shows: the scene, its open panels, each showing text, the tiles, the unit markers and the sounds played since the last look.</summary>
 	public static string Screen ()
 	{
-		List<GameObject> shown = Engine.Objects.Where (o => o.activeInHierarchy).ToList ();
+		IEnumerable<T> Showing<T> () where T : Component => Engine.Objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent<T> ()).Where (c => c != null);
 		string screen = "scene " + Engine.scene + ", showing: " + string.Join (", ", panels.Where (p => p.activeInHierarchy).Select (p => p.name)) + "\n";
-		foreach (Text text in shown.Select (o => o.GetComponent<Text> ()).Where (t => t != null && t.text != ""))
+		foreach (Text text in Showing<Text> ().Where (t => t.text != ""))
 			screen += "  " + text.gameObject.name + ": " + text.text.Trim () + (text.color.Equals (Color.white) ? "" : " (" + ColorName (text.color) + ")") + "\n";
-		foreach (TileScript tile in shown.Select (o => o.GetComponent<TileScript> ()).Where (t => t != null))
+		foreach (TileScript tile in Showing<TileScript> ())
 			screen += "  tile " + tile.gameObject.name + ": " + (tile.isOwned ? tile.TileOwner : "not owned") + ", " + tile.unitscurrentlyon + " units, need " + tile.requireUnits + " units " + tile.requiredRep + " rep, logo "
 				+ (tile.redlogo.activeSelf ? "red" : tile.bluelogo.activeSelf ? "blue" : "none") + "\n";
-		foreach (UnitInfo unit in shown.Select (o => o.GetComponent<UnitInfo> ()).Where (u => u != null))
+		foreach (UnitInfo unit in Showing<UnitInfo> ())
 			screen += "  unit " + unit.gameObject.name + ": " + ColorName (unit.rend.material.color) + (unit.GetComponent<BoxCollider2D> ().enabled ? "" : ", collider off") + "\n";
-		foreach (AudioSource source in shown.Select (o => o.GetComponent<AudioSource> ()).Where (s => s != null && s.played.Count > 0)) {
+		foreach (AudioSource source in Showing<AudioSource> ().Where (s => s.played.Count > 0)) {
 			screen += "  sounds: " + string.Join (", ", source.played) + "\n";
 			source.played.Clear ();
 		}
