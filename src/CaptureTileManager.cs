@@ -114,11 +114,9 @@ public class CaptureTileManager : MonoBehaviour
 							// the attacker's rep and units fall.
 							TestTurnBase.playerTwoRep += 500;
 							TestTurnBase.playerOneRep -= 500;
-							// The attacker loses every unit on the source tile, not just the units
-							// sent. For example, with 30 on the source and 10 sent, the attacker's
-							// total falls by 30 while the source tile falls by 10.
-							TestTurnBase.playerOneUnits -= oldtile.GetComponent<TileScript> ().unitscurrentlyon;
-							errormessage.showmoveresult (oldtile.GetComponent<TileScript> ().unitscurrentlyon, 3);
+							// The attacker loses the units sent, from its total and its source tile.
+							TestTurnBase.playerOneUnits -= units;
+							errormessage.showmoveresult (units, 3);
 							//removed the units from the old tile
 							oldtile.GetComponent<TileScript> ().unitscurrentlyon -= units;
 
@@ -132,9 +130,9 @@ public class CaptureTileManager : MonoBehaviour
 							TestTurnBase.playerTwoRep -= 500;
 							TestTurnBase.playerOneRep += 500;
 
-							TestTurnBase.playerTwoUnits -= oldtile.GetComponent<TileScript> ().unitscurrentlyon;
+							TestTurnBase.playerTwoUnits -= units;
 
-							errormessage.showmoveresult (oldtile.GetComponent<TileScript> ().unitscurrentlyon, 3);
+							errormessage.showmoveresult (units, 3);
 
 							//removed the units from the old tile
 							oldtile.GetComponent<TileScript> ().unitscurrentlyon -= units;

@@ -90,11 +90,11 @@ public class GameTests
 		Assert.True (Tile ("Paris").bluelogo.activeSelf);
 		Assert.False (Tile ("Paris").redlogo.activeSelf);
 
-		// A lost battle costs the attacker every unit of its source tile and 500 rep.
+		// A lost battle costs the attacker the units sent and 500 rep.
 		Assert.True (capture.CheckIfcanmove (washington, 10, moscow));
 		Assert.Equal (("Player1", 75, 60), (Tile ("Washington").TileOwner, Tile ("Washington").unitscurrentlyon, Tile ("Moscow").unitscurrentlyon));
-		Assert.Equal ((30, 1500, 1000), (TestTurnBase.playerTwoUnits, TestTurnBase.playerOneRep, TestTurnBase.playerTwoRep));
-		Assert.Equal ("Lost 70", Shown ("displayerrortxt"));
+		Assert.Equal ((90, 1500, 1000), (TestTurnBase.playerTwoUnits, TestTurnBase.playerOneRep, TestTurnBase.playerTwoRep));
+		Assert.Equal ("Lost 10", Shown ("displayerrortxt"));
 
 		// A draw changes nothing.
 		Assert.True (capture.CheckIfcanmove (washington, 75, moscow));
@@ -112,6 +112,11 @@ public class GameTests
 		Assert.False (capture.CheckIfcanmove (washington, 5, moscow));
 		Assert.Equal ((75, 50), (Tile ("Washington").unitscurrentlyon, Tile ("Moscow").unitscurrentlyon));
 		Assert.Equal ("Not Enought Units/Rep", Shown ("displayerrortxt"));
+
+		// The same for Player1 attacking a Player2 tile.
+		TestTurnBase.CurrentPlayer = "Player1";
+		Assert.True (capture.CheckIfcanmove (moscow, 10, washington));
+		Assert.Equal ((65, 65, "Lost 10"), (TestTurnBase.playerOneUnits, Tile ("Washington").unitscurrentlyon, Shown ("displayerrortxt")));
 	}
 
 	[Fact]
@@ -195,8 +200,9 @@ public class GameTests
 		Play ("CardPannel.closecardpannle", "TestTurnBase.checkwhosturn");
 		Assert.Equal (("Russia", "Units: 100", "Rep: 1200", "Turns:1"), (Shown ("currentcountry"), Shown ("countrysunits"), Shown ("countryrep"), Shown ("turnstext")));
 
+		Tile ("Moscow").unitscurrentlyon = TestTurnBase.playerTwoUnits = 10;
 		Play ("click Moscow", "slider 10", "ButtonTest.MoveUnit", "click Washington", "TestTurnBase.checkwhosturn");
-		Assert.Equal ("Lost 100", Shown ("displayerrortxt"));
+		Assert.Equal ("Lost 10", Shown ("displayerrortxt"));
 		Assert.Equal ("Player 1 Has cONQUERED THE wORLD", Shown ("playerendingtxt"));
 	}
 
