@@ -216,8 +216,7 @@ public class ButtonTest : MonoBehaviour {
                             slid.gameObject.SetActive(true);
                             testtext.gameObject.SetActive(true);
                             tempunitamount = hit.transform.gameObject.GetComponent<TileScript>().unitscurrentlyon;
-                            UnitInfo unitsceneobj = hit.transform.gameObject.GetComponent<UnitInfo>();
-                            slid.maxValue = (float)tempunitamount;
+                            slid.maxValue = tempunitamount;
                             testtext.text = slid.value.ToString() + "/" + tempunitamount;
                             requiredunits.text = hit.transform.gameObject.GetComponent<TileScript>().unitscurrentlyon + " Units";
                             moveunitbutton.SetActive(true);
@@ -242,8 +241,7 @@ public class ButtonTest : MonoBehaviour {
                             slid.gameObject.SetActive(true);
                             testtext.gameObject.SetActive(true);
                             tempunitamount = hit.transform.gameObject.GetComponent<TileScript>().unitscurrentlyon;
-                            UnitInfo unitsceneobj = hit.transform.gameObject.GetComponent<UnitInfo>();
-                            slid.maxValue = (float)tempunitamount;
+                            slid.maxValue = tempunitamount;
                             testtext.text = slid.value.ToString() + "/" + tempunitamount;
                             moveunitbutton.SetActive(true);
                             requiredunits.text = hit.transform.gameObject.GetComponent<TileScript>().unitscurrentlyon + " Units";
@@ -282,20 +280,17 @@ public class ButtonTest : MonoBehaviour {
                 if (hit)
                 {
                     audioController.playSoundEffect(SoundEffects.btnSound);
-                    bool bol;
                     if (TestTurnBase.noturns > 0)
                     {
 
                         // The slider value is truncated to an int, and tempplayer is the source
                         // tile.
-                        bol = gameObject.GetComponent<CaptureTileManager>().CheckIfcanmove(hit.transform.gameObject, (int)slid.value, tempplayer);
-                        if (bol == true)
+                        if (gameObject.GetComponent<CaptureTileManager>().CheckIfcanmove(hit.transform.gameObject, (int)slid.value, tempplayer))
                         {
                             playermove = false;
 
                             unitboardopen = false;
                             ButtonTest.menusopen = false;
-                            bol = false;
                             // A successful move uses up the turn, so a second move this turn shows
                             // error 2.
                             TestTurnBase.noturns = 0;
@@ -305,7 +300,6 @@ public class ButtonTest : MonoBehaviour {
                             // A refused move ends move mode but keeps noturns, so the player can
                             // try again.
                             ButtonTest.menusopen = false;
-                            bol = false;
                             playermove = false;
                         }
                     }
@@ -315,7 +309,6 @@ public class ButtonTest : MonoBehaviour {
                         // With no turns left, the move is cancelled and error 2 is shown.
                         errormessage.setmessage(2);
                         ButtonTest.menusopen = false;
-                        bol = false;
                         playermove = false;
                     }
 
