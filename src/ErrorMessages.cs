@@ -13,10 +13,10 @@ public class ErrorMessages : MonoBehaviour
 	/// Shows the text for 0.6 seconds. Overlapping coroutines can hide a newer message early,
 	/// because each one turns the same Text off.
 	/// </summary>
-	private IEnumerator waitforupdate (string messagetype)
+	private IEnumerator waitforupdate (string message)
 	{
 		displayerrortxt.gameObject.SetActive (true);
-		displayerrortxt.text = messagetype;
+		displayerrortxt.text = message;
 		yield return new WaitForSeconds (0.6f);
 		displayerrortxt.gameObject.SetActive (false);
 	}
@@ -28,17 +28,14 @@ public class ErrorMessages : MonoBehaviour
 	{
 		switch (messagetype) {
 		case 1:
-			string Erormessage = "Not Enought Units/Rep";
-			StartCoroutine (waitforupdate (Erormessage));
+			StartCoroutine (waitforupdate ("Not Enought Units/Rep"));
 			break;
 		case 2:
-			string erormessage1 = "Out of turns";
-			StartCoroutine (waitforupdate (erormessage1));
+			StartCoroutine (waitforupdate ("Out of turns"));
 			break;
 		case 3:
-			string errormessage3 = "Battle Was A Draw ";
 			displayerrortxt.color = Color.yellow;
-			StartCoroutine (waitforupdate (errormessage3));
+			StartCoroutine (waitforupdate ("Battle Was A Draw "));
 			break;
 		}
 
@@ -50,16 +47,13 @@ public class ErrorMessages : MonoBehaviour
 		displayerrortxt.color = Color.yellow;
 		switch (tempint) {
 		case 1:
-			string erormessage4 = "             Extra Turn";
-			StartCoroutine (waitforupdate (erormessage4));
+			StartCoroutine (waitforupdate ("             Extra Turn"));
 			break;
 		case 2:
-			string erormessage5 = "Reducing Enemy Rep";
-			StartCoroutine (waitforupdate (erormessage5));
+			StartCoroutine (waitforupdate ("Reducing Enemy Rep"));
 			break;
 		case 3:
-			string errormessage6 = "         Increased Rep";
-			StartCoroutine (waitforupdate (errormessage6));
+			StartCoroutine (waitforupdate ("         Increased Rep"));
 			break;
 		}
 
@@ -68,9 +62,8 @@ public class ErrorMessages : MonoBehaviour
 
 	public void showunitsmoved (float unitamount)
 	{
-		string erormessage2 = "Moveing " + unitamount + " Units";
 		displayerrortxt.color = Color.yellow;
-		StartCoroutine (waitforupdate (erormessage2));
+		StartCoroutine (waitforupdate ("Moveing " + unitamount + " Units"));
 
 	}
 
@@ -78,24 +71,20 @@ public class ErrorMessages : MonoBehaviour
 	{
 		switch (tempint) {
 		case 1:
-			string erormessage2 = "Moved " + unitamount.ToString ();
 			displayerrortxt.color = Color.yellow;
-			StartCoroutine (waitforupdate (erormessage2));
+			StartCoroutine (waitforupdate ("Moved " + unitamount.ToString ()));
 			break;
 		case 2:
-			string erormessage3 = "Defeated " + unitamount;
 			displayerrortxt.color = Color.yellow;
-			StartCoroutine (waitforupdate (erormessage3));
+			StartCoroutine (waitforupdate ("Defeated " + unitamount));
 			break;
 		case 3:
-			string erormessage4 = "Lost " + unitamount;
 			displayerrortxt.color = Color.red;
-			StartCoroutine (waitforupdate (erormessage4));
+			StartCoroutine (waitforupdate ("Lost " + unitamount));
 			break;
 		case 4:
-			string errormessage1 = "Captured With " + unitamount;
 			displayerrortxt.color = Color.yellow;
-			StartCoroutine (waitforupdate (errormessage1));
+			StartCoroutine (waitforupdate ("Captured With " + unitamount));
 			break;
 		}
 	}
