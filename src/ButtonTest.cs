@@ -95,17 +95,17 @@ public class ButtonTest : MonoBehaviour {
     }
 
     /// <summary>
-    /// temp is the winner's number, 1 or 2; any other value opens the end window with its text
-    /// unchanged. menusopen stays true, so tile clicks are blocked until confirmendgameload.
+    /// winner is the winning player's number, 1 or 2; any other value opens the end window with its
+    /// text unchanged. menusopen stays true, so tile clicks are blocked until confirmendgameload.
     /// </summary>
-    public void Endgamereload(int temp)
+    public void Endgamereload(int winner)
     {
         audioController.playSoundEffect(SoundEffects.btnSound);
         ButtonTest.menusopen = true;
         surrenderwindow.SetActive(false);
         endgamewindow.SetActive(true);
 
-        switch (temp)
+        switch (winner)
         {
             case 1:
                 playerendingtxt.text = "Player 1 Has cONQUERED THE wORLD";

@@ -45,10 +45,10 @@ public class CardPannel : MonoBehaviour
 
 	//Take in a int for to eaisly call different effects
 	// get the current player and applies the effect to them
-	public void applycard (int tempint)
+	public void applycard (int card)
 	{
 		audioController.playSoundEffect (SoundEffects.btnSound);
-		switch (tempint) {
+		switch (card) {
 		case 1:
 			if (TestTurnBase.CurrentPlayer == "Player1") {
 				//drop player2s rep

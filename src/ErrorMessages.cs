@@ -42,10 +42,10 @@ public class ErrorMessages : MonoBehaviour
 
 	}
 
-	public void showcardtext (int tempint)
+	public void showcardtext (int card)
 	{
 		displayerrortxt.color = Color.yellow;
-		switch (tempint) {
+		switch (card) {
 		case 1:
 			StartCoroutine (waitforupdate ("             Extra Turn"));
 			break;
@@ -67,9 +67,9 @@ public class ErrorMessages : MonoBehaviour
 
 	}
 
-	public void showmoveresult (float unitamount, int tempint)
+	public void showmoveresult (float unitamount, int result)
 	{
-		switch (tempint) {
+		switch (result) {
 		case 1:
 			displayerrortxt.color = Color.yellow;
 			StartCoroutine (waitforupdate ("Moved " + unitamount.ToString ()));

@@ -77,10 +77,10 @@ public class ShopScrip : MonoBehaviour
 	}
 
 	//Some playerPref logic for buying the cards
-	public void buyPlayerTwoCard (int temp)
+	public void buyPlayerTwoCard (int card)
 	{
 		audioController.playSoundEffect (SoundEffects.btnSound);
-		switch (temp) {
+		switch (card) {
 		case 1:
 			// The "< 1" check caps stock at one, so buying again while a card is held does
 			// nothing.
@@ -111,10 +111,10 @@ public class ShopScrip : MonoBehaviour
 		}
 	}
 
-	public void buyPlayerOneCard (int temp)
+	public void buyPlayerOneCard (int card)
 	{
 		audioController.playSoundEffect (SoundEffects.btnSound);
-		switch (temp) {
+		switch (card) {
 		case 1:
 			if (PlayerPrefs.GetInt ("P1CardUnits") < 1) {
 				PlayerPrefs.SetInt ("P1CardUnits", PlayerPrefs.GetInt ("P1CardUnits") + 1);

@@ -93,7 +93,7 @@ public class TestTurnBase : MonoBehaviour
 	}
 
 	//easier to handle UI updating functions 
-	public void handleendturn (string tempcount, int tempunits, int temprep)
+	public void handleendturn (string country, int units, int rep)
 	{
 		// The loss check happens at every turn change for both players. If both players are at 0
 		// or below, Endgamereload is called twice.
@@ -111,9 +111,9 @@ public class TestTurnBase : MonoBehaviour
 		endturn = true;
 		// Any extra turns that were not used are dropped.
 		noturns = 1;
-		currentcountry.text = tempcount;
-		countrysunits.text = "Units: " + tempunits.ToString ();
-		countryrep.text = "Rep: " + temprep.ToString ();
+		currentcountry.text = country;
+		countrysunits.text = "Units: " + units.ToString ();
+		countryrep.text = "Rep: " + rep.ToString ();
 
 	}
 
