@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Holds the match state in static fields, so the state is shared by all instances and outlives
-/// scene reloads unless it is reset somewhere.
+/// scene reloads; confirmendgameload resets only the units and rep.
 /// </summary>
 public class TestTurnBase : MonoBehaviour
 {
@@ -34,15 +34,14 @@ public class TestTurnBase : MonoBehaviour
 	//This Holds the current players turn
 	public static string CurrentPlayer = "Player1";
 	//And bool to end the players turn
+	/// <summary>
+	/// Set by checkwhosturn and never cleared, so once set UnitInfo resets turns on every frame.
+	/// </summary>
 	public static bool endturn;
 
 	//no of turns allows players to make multipul moves
 	public static int noturns = 1;
 
-	/// <summary>
-	/// Set by checkwhosturn and never cleared in the code shown, so once set UnitInfo resets turns
-	/// on every frame.
-	/// </summary>
 	public ButtonTest btntest;
 
 	public Text turnstext;
